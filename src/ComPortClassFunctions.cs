@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO.Ports;
 using System.IO;
+using System.Text;
 
 namespace HeliosControlApplication
 {
@@ -121,6 +122,7 @@ namespace HeliosControlApplication
             DP.SerialNumber = 0;
             DP.FWver = 0;
             DP.FirstRangeIndex = 0;
+            DP.SupporProMode = false;
             List<DeviceDef> names = LocalDefines.ComPortClass.SearchDevicesInComPortsProcedure();
             if (names.Count == 0)
             {
@@ -399,6 +401,45 @@ namespace HeliosControlApplication
             }
             MessageOut += General.DateTimeString(true, true, ".") + "(RX)" + General.CangeBinaryCodesToString(rxbuf);
             return Error;
+        }
+
+        /// <summary>
+        /// For answers that span many lines (GR 7). The command is framed and sent as in
+        /// SendCommandComPort; every character up to and including EndChar is the answer.
+        /// </summary>
+        public General.CommandError SendCommandLongAnsComPort(string comm, char EndChar, out string ANS, out string MessageOut)
+        {
+            ANS = "";
+            comm = "$" + comm + "\r";
+            MessageOut = General.DateTimeString(true, true, ".") + "(TX)" + General.CangeBinaryCodesToString(comm);
+            try
+            {
+                CurrentComPort.Write(comm.Select(ch => (byte)ch).ToArray(), 0, comm.Length);
+            }
+            catch
+            {
+                MessageOut = General.DateTimeString(true, true, ".") + "Send Command Error!\r";
+                return General.CommandError.Sending;
+            }
+            StringBuilder rxbuf = new StringBuilder();
+            try
+            {
+                char c;
+                do
+                {
+                    c = (char)CurrentComPort.ReadChar();
+                    rxbuf.Append(c);
+                } while (c != EndChar);
+            }
+            catch
+            {
+                MessageOut += General.DateTimeString(true, true, ".") + "No reply\r";
+                ANS = rxbuf.ToString();
+                return General.CommandError.ReceivingTimeout;
+            }
+            ANS = rxbuf.ToString();
+            MessageOut += General.DateTimeString(true, true, ".") + "(RX)" + General.CangeBinaryCodesToString(ANS);
+            return General.CommandError.AllOk;
         }
 
     }

@@ -1,4 +1,3 @@
-using Mivelin.MivelinLMMeasurement.DeviceControler;
 using System;
 using System.Linq;
 

@@ -1488,7 +1488,7 @@ namespace HeliosControlApplication
             {
                 DeviceManufacturer = AnswerOfCommand.Substring(1);
             }
-            AboutForm AboutF = new AboutForm(LocalDefines.DeviceProp.Name, DeviceManufacturer, this);
+            AboutForm AboutF = new AboutForm(LocalDefines.DeviceProp.Name, DeviceManufacturer);
             AboutF.Show();
         }
 

@@ -21,6 +21,7 @@ namespace HeliosControlApplication
         public static string[] SupportApplicationIndexes;
         public static string[] SupportBootIndexes;
         public static string HelpFileNamePattern;
+        public static double PowerProModeSupportFWverMin;
         public static ComPortClassFunctions ComPortClass;
 
         public static General.ConnectionType TypeOfConnections;
@@ -49,6 +50,8 @@ namespace HeliosControlApplication
             SupportBootIndexes = new string[1] { "HD" };
             
             HelpFileNamePattern = "*User*.pdf";
+            // Firmware from this version on may answer PE for the pro-mode measurement.
+            PowerProModeSupportFWverMin = 1.50;
 
             ComPortClass = new ComPortClassFunctions();
             TypeOfConnections = General.ConnectionType.ComPort;

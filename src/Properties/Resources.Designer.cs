@@ -56,5 +56,15 @@ namespace HeliosControlApplication.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap CYMENEX_Mivelin_Stacked {
+            get {
+                object obj = ResourceManager.GetObject("CYMENEX_Mivelin_Stacked", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
     }
 }
