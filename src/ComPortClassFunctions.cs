@@ -137,7 +137,7 @@ namespace HeliosControlApplication
             {
                 // The log folder is named after LocalDefines.DeviceProp.SerialNumber, not the
                 // serial number just read into DP. Up to 10 earlier logs are rotated.
-                General.CreateFilesAndBackup("RS232-" + names[0].PortName, LocalDefines.DeviceProp.SerialNumber.ToString(), "log", General.FileStoreFolder.Special, out ComunicationLogFile, 10);
+                General.CreateFilesAndBackup("RS232-" + Path.GetFileName(names[0].PortName), LocalDefines.DeviceProp.SerialNumber.ToString(), "log", General.FileStoreFolder.Special, out ComunicationLogFile, 10);
                 return true;
             }
             return false;
