@@ -31,7 +31,7 @@ program=$root/src/bin/Release/net48/HeliosControlApplication.exe
 [ $# -gt 0 ] || set -- mono "$program"
 
 pid=
-stop() { [ -n "$pid" ] && kill "$pid" 2>/dev/null; wait "$pid" 2>/dev/null; rm -f "$link"; true; }
+stop() { if [ -n "$pid" ]; then kill "$pid" 2>/dev/null; wait "$pid" 2>/dev/null || true; fi; rm -f "$link"; }
 trap stop EXIT
 trap "exit 143" TERM INT
 if [ $sensor = 1 ]; then

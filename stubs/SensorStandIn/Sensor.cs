@@ -33,6 +33,7 @@ namespace SensorStandIn
         public int ExposureLimit = 4;               // 4 or 10 s, reported by PL
         public string Ranges = "AUTO,30W,3W,300mW", Wavelengths = "1064,532,355", Thresholds = "LOW,MEDIUM,HIGH";
         public string FlashFile = "";
+        public bool FlashLocked;                    // ES then leaves the old application in place
         public double DropAt = -1, DropFor = 0;
 
         public static SensorOptions Parse(string[] args)
@@ -67,6 +68,7 @@ namespace SensorStandIn
                     case "--wavelengths": o.Wavelengths = v; break;
                     case "--thresholds": o.Thresholds = v; break;
                     case "--flash-file": o.FlashFile = v; break;
+                    case "--flash-locked": o.FlashLocked = v == "1"; break;
                     case "--drop-at": o.DropAt = D(v); break;
                     case "--drop-for": o.DropFor = D(v); break;
                     default: throw new ArgumentException("unknown option " + args[i]);
@@ -105,7 +107,7 @@ namespace SensorStandIn
         double[] lastResult = new double[6];
         int[] samples = new int[BufferSize];
         double[] heldResult = new double[12];
-        List<byte> flash = new List<byte>();
+        List<byte> flash = Enumerable.Range(0, 256).Select(i => (byte)i).ToList();   // the old application
         int writeAddress = FlashStart;
 
         public Sensor(SensorOptions options)
@@ -226,7 +228,7 @@ namespace SensorStandIn
                 case "VE": return "*HD1.00";
                 case "II": return "*II " + Opt.Serial + " " + Opt.Type;
                 case "AA": return "*" + FlashStart.ToString("X8");
-                case "ES": flash.Clear(); writeAddress = FlashStart; return "*";
+                case "ES": if (!Opt.FlashLocked) flash.Clear(); writeAddress = FlashStart; return "*";
                 case "RF":
                     return "*" + string.Join(" ", Enumerable.Range(0, 8).Select(i => Word(FlashStart + 2 * i).ToString("X4")));
                 case "FA": writeAddress = Convert.ToInt32(w[1], 16); return "*";

@@ -77,7 +77,7 @@ namespace HeliosControlApplication.Tests
 
         public T Get<T>(string name) { return Harness.Get<T>(Form, name); }
         public object Call(string name, params object[] args) { return Harness.Call(Form, name, args); }
-        public string Text(string label) { return Get<Control>(label).Text; }
+        public string Text(string name) { object o = Get<object>(name); return o is ToolStripItem ? ((ToolStripItem)o).Text : ((Control)o).Text; }
         public void Click(string item) { Harness.Click(Get<object>(item)); }
         public string ReadLog(string name) { return Harness.ReadShared(Path.Combine(LogDir, name)); }
 
@@ -127,19 +127,6 @@ namespace HeliosControlApplication.Tests
 
         public static Type ProgramType(string name) { return typeof(General).Assembly.GetType("HeliosControlApplication." + name); }
 
-        /// <summary>An opener on PATH that records what the program asked the desktop to open.</summary>
-        public static string FakeOpener()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "helios-opener");
-            string log = Path.Combine(dir, "opened.txt");
-            Directory.CreateDirectory(dir);
-            File.Delete(log);
-            File.WriteAllText(Path.Combine(dir, "xdg-open"), "#!/bin/sh\necho \"$1\" >> " + log + "\n");
-            System.Diagnostics.Process.Start("chmod", "+x " + Path.Combine(dir, "xdg-open")).WaitForExit();
-            string path = Environment.GetEnvironmentVariable("PATH");
-            if (!path.StartsWith(dir)) Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
-            return log;
-        }
     }
 
     /// <summary>
