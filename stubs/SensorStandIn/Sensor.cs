@@ -96,7 +96,8 @@ namespace SensorStandIn
         public int Range, Wavelength = 1, Threshold = 1;   // range in device numbering (AUTO = -1)
         public int CoverPosition;                          // 1 closed, 2 open
         public bool Silent;                                // answers nothing while set
-        public List<string> Received = new List<string>();
+        readonly List<string> received = new List<string>();
+        public List<string> Received { get { lock (received) return new List<string>(received); } }
         public byte[] FlashImage = new byte[0];
 
         int coverTarget;
@@ -176,7 +177,7 @@ namespace SensorStandIn
         public string Answer(byte[] frame)
         {
             string cmd = Encoding.GetEncoding(28591).GetString(frame);
-            lock (Received) Received.Add(frame.Length > 2 && cmd.StartsWith("WX") ? "WX" : cmd);
+            lock (received) received.Add(frame.Length > 2 && cmd.StartsWith("WX") ? "WX" : cmd);
             Update();
             if (cmd.StartsWith("WX")) return WriteBinary(frame);
             string[] w = cmd.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);

@@ -45,9 +45,10 @@ namespace HeliosControlApplication.Tests
         }
 
         [Fact]
-        public void RangesWithAutoAreShiftedByOne()
+        public void RangesAreShiftedByOneOnlyWhenAutoIsListed()
         {
-            using (var line = new ScriptedLine(c => c == "AR" ? "*RANGE 0 AUTO 30W 3W\r" : "*\r"))
+            string reply = "*RANGE 0 AUTO 30W 3W\r";
+            using (var line = new ScriptedLine(c => c == "AR" ? reply : "*\r"))
             {
                 General g = new General(null);
                 string[] names;
@@ -57,17 +58,8 @@ namespace HeliosControlApplication.Tests
                 Assert.Equal(1, current);
                 Assert.True(g.ChangeRange(2));
                 Assert.Equal("$WN 1\r", line.Frames.Last());
-            }
-        }
 
-        [Fact]
-        public void RangesWithoutAutoKeepTheDeviceNumbers()
-        {
-            using (var line = new ScriptedLine(c => c == "AR" ? "*RANGE 1  30W  3W\r" : "*\r"))
-            {
-                General g = new General(null);
-                string[] names;
-                int current;
+                reply = "*RANGE 1  30W  3W\r";
                 Assert.True(g.ReadRanges(out names, out current));
                 Assert.Equal(new[] { "30W", "3W" }, names);
                 Assert.Equal(1, current);
