@@ -8,7 +8,7 @@ namespace HeliosControlApplication.Tests
     /// <summary>Command framing, its error paths and the reply parsers, on a line with fixed replies.</summary>
     public class ProtocolTests
     {
-        static string Send(ScriptedLine line, string comm, string expected, out General.CommandError error)
+        static string Send(string comm, string expected, out General.CommandError error)
         {
             string ans, log;
             error = LocalDefines.ComPortClass.SendCommandComPort(ref comm, expected, out ans, out log);
@@ -21,12 +21,12 @@ namespace HeliosControlApplication.Tests
             using (var line = new ScriptedLine(c => c == "HP" ? "echo\n*HP OK\r" : c == "XX" ? "?NOT SUPPORTED\r" : null))
             {
                 General.CommandError error;
-                Assert.Equal("*HP OK", Send(line, "HP", "*", out error));
+                Assert.Equal("*HP OK", Send("HP", "*", out error));
                 Assert.Equal(General.CommandError.AllOk, error);
                 Assert.Equal("$HP\r", line.Frames[0]);
-                Assert.Equal("?NOT SUPPORTED\r", Send(line, "XX", "*", out error));
+                Assert.Equal("?NOT SUPPORTED\r", Send("XX", "*", out error));
                 Assert.Equal(General.CommandError.Reply, error);
-                Assert.Equal("", Send(line, "NONE", "*", out error));
+                Assert.Equal("", Send("NONE", "*", out error));
                 Assert.Equal(General.CommandError.ReceivingTimeout, error);
             }
         }
