@@ -235,8 +235,9 @@ namespace HeliosControlApplication
         }
         public void StopMotionEvent()
         {
-            // Only detaches the handler; the timer itself keeps running.
+            // Stops the timer too, so the once-a-second poll updates the texts again.
             TimerCheckCoverMotion.Tick -= TimerCoverMotionTick;
+            TimerCheckCoverMotion.Enabled = false;
         }
         public void CoverTest()
         {

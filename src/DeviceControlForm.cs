@@ -1052,7 +1052,8 @@ namespace HeliosControlApplication
                     CheckProtocolStatus();
                     PrintRequestFlag2 = ReadTemperature();
                     CoverFunc.currentCoverState = CoverFunc.CheckCoverState();
-                    CoverFunc.UpdateNextCoverStateAndTexts(false);
+                    // While a move runs, its motion tick keeps the target and the texts.
+                    if (!CoverFunc.TimerCheckCoverMotion.Enabled) CoverFunc.UpdateNextCoverStateAndTexts(false);
                     lastTime = DateTime.Now;
                 }
 #endregion

@@ -1,10 +1,10 @@
 /*
  * Stand-in for the laser power/energy sensor (not part of the program). It answers every command
- * of shared/device-protocol.md from its own state on a pseudo-terminal, so the program's serial
- * code talks to it unchanged. What it reports is computed from the options it was started with:
- * a train of laser pulses of Power W lasting PulseLength s every PulsePeriod s, a housing
- * temperature, a cover that takes CoverTime s to move, selectable lists, and a flash memory for
- * the firmware upgrade whose image is written to FlashFile.
+ * that the program's code in src/ sends, from its own state on a pseudo-terminal, so the
+ * program's serial code talks to it unchanged. What it reports is computed from the options it
+ * was started with: a train of laser pulses of Power W lasting PulseLength s every PulsePeriod
+ * s, a housing temperature, a cover that takes CoverTime s to move, selectable lists, and a flash
+ * memory for the firmware upgrade whose image is written to FlashFile.
  */
 using System;
 using System.Collections.Generic;

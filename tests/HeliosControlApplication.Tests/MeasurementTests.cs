@@ -1,6 +1,8 @@
 using System;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -105,6 +107,26 @@ namespace HeliosControlApplication.Tests
                 app.Until(() => app.Text("CoverStateLabel") == "ERROR!", 5, "timeout");
                 Assert.True(app.Get<Button>("CoverControlButton").Enabled);
                 Assert.Equal(Color.Red, app.Get<Label>("CoverStateLabel").ForeColor);
+            }
+        }
+
+        [Fact]
+        public void CoverArrivalSeenFirstByTheSecondlyPollEndsTheMoveWithoutError()
+        {
+            using (var app = new App(o => o.CoverTime = 0.1))
+            {
+                Label label = app.Get<Label>("CoverStateLabel");
+                app.Click("CoverControlButton");
+                // No message loop runs until the once-a-second poll has read the arrived cover, so
+                // the motion tick cannot see the arrival first.
+                Thread.Sleep(300);
+                typeof(DeviceControlForm).GetField("lastTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app.Form, DateTime.MinValue);
+                app.Click("StartButton");
+                bool sawError = false;
+                app.Until(() => { sawError |= label.Text == "ERROR!"; return app.Get<Button>("CoverControlButton").Enabled; }, 4, "end of move");
+                Assert.False(sawError);
+                Assert.Equal("OPEN", label.Text);
+                Assert.Equal(Control.DefaultForeColor, label.ForeColor);
             }
         }
     }
