@@ -160,6 +160,8 @@ namespace HeliosControlApplication
             name = "";
             int[] nBaudRates = { 115200, 38400, 19200, 9600, 4800 };
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
+            // The probe ports replace CurrentComPort below, so an open one is closed first.
+            if (IsOpen()) CurrentComPort.Close();
             for (int i = 0; i < nBaudRates.Length; i++)
             {
                 port = new SerialPort(ComPortName, nBaudRates[i], Parity.None, 8, StopBits.One);
@@ -206,6 +208,7 @@ namespace HeliosControlApplication
                             }
                             else
                             {
+                                port.Close();
                                 break;
                             }
                             if (SendCommandComPort(ss, "*", out Respond))
@@ -238,6 +241,7 @@ namespace HeliosControlApplication
                         }
                         else
                         {
+                            port.Close();
                             break;
                         }
                     }

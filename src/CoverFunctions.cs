@@ -210,13 +210,17 @@ namespace HeliosControlApplication
             {
                 // Post-decrement compares the old value, so with a count of 2 the timeout is
                 // reached on the fourth tick, when the value before decrementing is -1.
-                if ((timer_count--) < 0 || nextCoverState == currentCoverState)// stoped waiting or state changed
+                // A matching state is checked first, so the count is not decremented on the tick
+                // that sees the arrival.
+                if (nextCoverState == currentCoverState || (timer_count--) < 0)// state changed or stoped waiting
                 {
                     MainClass.CoverStateLabel.ForeColor = System.Windows.Forms.Control.DefaultForeColor;
                     MainClass.CoverControlButton.Enabled = true;
                     TimerCheckCoverMotion.Enabled = false;
                     TimerCheckCoverMotion.Tick -= TimerCoverMotionTick;
-                    // Re-hooked here, paired with the unhook made when the command was sent.
+                    // Re-hooked here, paired with the unhook made when the command was sent; it is
+                    // unhooked first in case no command was sent, so it is never attached twice.
+                    MainClass.CoverControlButton.Click -= CoverControlButton_Click;
                     MainClass.CoverControlButton.Click += CoverControlButton_Click;//to prevent continuous button pressing
                     // Holds only after a timeout; a matching state leaves the count at zero or
                     // above and goes on to refresh the texts.

@@ -602,8 +602,8 @@ namespace HeliosControlApplication
         private void CheckProtocolStatus()
         {
             // An NA reply containing *2 means ON. *3 also means ON, but the range, wavelength and
-            // threshold lists are first reloaded with NeedResetGUI_flag cleared, so the change
-            // handlers fired by the reload do not blank the shown results. Any other reply is OFF.
+            // threshold lists are first reloaded with NeedResetGUI_flag cleared. Any other reply
+            // is OFF.
             // A failed send changes neither the indicator nor the logged text.
             String AnswerOfCommand;
             ProtocolWorkStates tmpProtocolSt = ProtocolWorkStates.UNKNOWN;
@@ -1366,6 +1366,8 @@ namespace HeliosControlApplication
         {
             if(ConnectToolStripMenuItem.Text.Contains("Connect"))
             {
+                // Drops a pending reconnect attempt, so StartApplication runs once.
+                TimerGeneral.Tick -= new System.EventHandler(TimerApplicationLoad); //unsubscribe
                 StartApplication();
                 DisableEnableWindElements(true);
             }
@@ -1618,8 +1620,9 @@ namespace HeliosControlApplication
 #region Devices properties loader functions
         /// <summary>
         /// GlobalF.ReadRanges supplies the items and the current index. The change handler is
-        /// attached after SelectedIndex is set, so the initial selection is not sent back to the
-        /// device.
+        /// detached before the list is refilled and attached after SelectedIndex is set, so
+        /// neither a load nor a reload sends the selection back to the device, and the handler
+        /// is attached once. The other two lists do the same.
         /// </summary>
         public void UpdateRanges()
         {
@@ -1628,6 +1631,7 @@ namespace HeliosControlApplication
             if (GlobalF.ReadRanges(out RangeStrList, out intervalDummy))
             {
                 RangeGroupBox.Visible = true;
+                RangeChoiceComboBox.SelectedIndexChanged -= new System.EventHandler(RangeChoiceComboBox_SelectedIndexChanged);
                 RangeChoiceComboBox.Items.Clear();
                 RangeChoiceComboBox.Items.AddRange(RangeStrList);
                 RangeChoiceComboBox.SelectedIndex = intervalDummy;
@@ -1644,6 +1648,7 @@ namespace HeliosControlApplication
             if (GlobalF.ReadThresholds(out StrList, out intervalDummy))
             {
                 ThresholdGroupBox.Visible = true;
+                ThresholdChoiceComboBox.SelectedIndexChanged -= new System.EventHandler(ThresholdChoiceComboBox_SelectedIndexChanged);
                 ThresholdChoiceComboBox.Items.Clear();
                 ThresholdChoiceComboBox.Items.AddRange(StrList);
                 ThresholdChoiceComboBox.SelectedIndex = intervalDummy - 1;
@@ -1661,6 +1666,7 @@ namespace HeliosControlApplication
             if (GlobalF.ReadWavelengths(out StrList, out intervalDummy))
             {
                 WavelengthGroupBox.Visible = true;
+                WavelengthChoiceComboBox.SelectedIndexChanged -= new System.EventHandler(WavelengthChoiceComboBox_SelectedIndexChanged);
                 WavelengthChoiceComboBox.Items.Clear();
                 WavelengthChoiceComboBox.Items.AddRange(StrList);
                 WavelengthChoiceComboBox.SelectedIndex = intervalDummy - 1;
@@ -1958,7 +1964,7 @@ namespace HeliosControlApplication
                         }
 #endregion
 
-                        chart_title = "Pulse at: " + LastPulseStartDataTime.ToString("hh:mm:ss") + "      *in region marked by blue markers";
+                        chart_title = "Pulse at: " + LastPulseStartDataTime.ToString("HH:mm:ss") + "      *in region marked by blue markers";
                         //Buffer data calculating --->
                         ProModeMaximumExposureTimeSetup();
                         // With the 4 s limit, dt = 4.0 / 8000 = 0.0005 s, i.e. 2000 samples per
@@ -2070,7 +2076,7 @@ namespace HeliosControlApplication
                             // Graph disabled.
                             new_curve_ready = true;
                         }
-                        catch { General.WindowMessFomAppl("Error!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);}
+                        catch { if (curve_log_file != null) curve_log_file.Close(); General.WindowMessFomAppl("Error!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);}
 
                         //<----
 

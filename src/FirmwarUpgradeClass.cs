@@ -127,9 +127,9 @@ namespace HeliosControlApplication
                     }
                     catch
                     {
-                        // A name that does not parse stops the scan. That entry and the ones after
-                        // it stay 0 and can never be chosen.
-                        break;
+                        // A name that does not parse is skipped. That entry stays 0 and can never
+                        // be chosen.
+                        continue;
                     }
                 }
                 //............. Get max version ..................
@@ -293,9 +293,9 @@ namespace HeliosControlApplication
             {
                 //..................................
                 case FirmwarUpgradeState.IDLE:
-                    // Leaving the upgrade closes the banner and log, clears the counters,
-                    // re-enables the main form and resumes measurement. The timer is not
-                    // restarted.
+                    // Leaving the upgrade closes the banner and log, clears the command list and
+                    // the counters, re-enables the main form and resumes measurement. The timer is
+                    // not restarted.
                     if(ProgressBarMy != null) ProgressBarMy.Close();
                     if (FirmwareUpgradeLogFile != null)
                     {
@@ -309,6 +309,7 @@ namespace HeliosControlApplication
                         }
                     }
                     NeedMemorySkip = false;
+                    CommandsStringsListForUpgrade.Clear();
                     CommandCounter = 0;
                     CommandCounterForProgressBar = 0;
                     counter_tries = 0;
@@ -445,7 +446,9 @@ namespace HeliosControlApplication
                         break;
                     }
                     long length = br.BaseStream.Length;
-                    byte[] Data = new byte[length];
+                    // One spare byte of erased flash (0xFF) completes an odd last word.
+                    byte[] Data = new byte[length + 1];
+                    Data[length] = 0xFF;
 
                     // ASCII uses 4 hex characters per 16-bit word and 4 for the checksum, while
                     // binary uses 2 bytes for each. A command is 2 + 8*4 + 4 = 38 chars in ASCII,
@@ -488,7 +491,7 @@ namespace HeliosControlApplication
 
                     if (length > (Commd_num_len * bin_data_in_a_command))
                     {
-                        left = (length - (Commd_num_len * bin_data_in_a_command)) / 2;
+                        left = (length - (Commd_num_len * bin_data_in_a_command) + 1) / 2;
                         Commd_num_len++;
                     }
 
@@ -745,13 +748,14 @@ namespace HeliosControlApplication
                 case FirmwarUpgradeState.DO_RECONNECT:
                       ProgressBarMy.Close();
                     // Up to 10 further attempts are made, 500 ms apart.
-                    if (!LocalDefines.ComPortClass.SearchAndStartConnection(out new_prop) && (counter_tries < 10))
+                    connected = LocalDefines.ComPortClass.SearchAndStartConnection(out new_prop);
+                    if (!connected && (counter_tries < 10))
                     {
                         counter_tries++;
                         TimerForFirmwarUpgradeSM.Interval = 500;
                         UpgradeState = FirmwarUpgradeState.DO_RECONNECT;
                     }
-                    else if (counter_tries >= 10)
+                    else if (!connected)
                     {
                         TimerForFirmwarUpgradeSM.Interval = 1;
                         UpgradeState = FirmwarUpgradeState.IDLE;

@@ -271,11 +271,12 @@ namespace HeliosControlApplication
                   
                }
 
-          // Any error code other than AllOk makes the call fail; only ReceivingTimeout also asks
-          // the owning form to start reconnecting, and other errors just return false.
+          // Any error code other than AllOk makes the call fail; only ReceivingTimeout, when
+          // ReconectEnable is set, also asks the owning form to start reconnecting, and other
+          // errors just return false.
           if (res != CommandError.AllOk)
             {
-                  if (res == CommandError.ReceivingTimeout)
+                  if (res == CommandError.ReceivingTimeout && ReconectEnable)
                   { 
                     MainClass.StartReconect();
                   }
@@ -837,9 +838,9 @@ namespace HeliosControlApplication
                      // The first field is the current threshold index; a field that is not a
                      // number throws and returns false.
                      currentThresholdIndex = Convert.ToInt32(command_arguments[0]);
-                     // Every field equal to the first one is removed, and the remaining fields are
-                     // taken as the threshold names.
-                     command_arguments = command_arguments.Where(w => w != command_arguments[0]).ToArray();
+                     // The first field is dropped, and the remaining fields are taken as the
+                     // threshold names.
+                     command_arguments = command_arguments.Skip(1).ToArray();
 
                      ThresholdsNames = command_arguments;
 

@@ -95,12 +95,27 @@ namespace HeliosControlApplication.Tests
             {
                 app.Until(() => app.Get<Control>("ProtocolStatusIndicatorGREEN").Visible, 3, "green");
                 Assert.Equal(2, app.Sensor.Received.Count(c => c == "AR"));
+                app.Get<ComboBox>("RangeChoiceComboBox").SelectedIndex = 2;
+                app.Get<ComboBox>("WavelengthChoiceComboBox").SelectedIndex = 1;
+                app.Get<ComboBox>("ThresholdChoiceComboBox").SelectedIndex = 2;
+                Assert.Equal(new[] { "WN 1", "WI 2", "ET 3" }, app.Sensor.Received.Where(c => c.StartsWith("WN") || c.StartsWith("WI") || c.StartsWith("ET ")));
             }
         }
 
         [Fact]
-        public void CoverThatDoesNotArriveInTimeShowsError()
+        public void CoverShowsErrorOnlyWhenItDoesNotArriveInTime()
         {
+            // 1.25 s arrives on the third 500 ms tick, the last one before the timeout.
+            using (var app = new App(o => o.CoverTime = 1.25))
+            {
+                Label label = app.Get<Label>("CoverStateLabel");
+                app.Click("CoverControlButton");
+                bool sawError = false;
+                app.Until(() => { sawError |= label.Text == "ERROR!"; return app.Get<Button>("CoverControlButton").Enabled; }, 4, "end of move");
+                Assert.False(sawError);
+                Assert.Equal("OPEN", label.Text);
+                Assert.Equal(Control.DefaultForeColor, label.ForeColor);
+            }
             using (var app = new App(o => o.CoverTime = 10))
             {
                 app.Click("CoverControlButton");

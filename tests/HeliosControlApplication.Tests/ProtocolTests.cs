@@ -82,12 +82,17 @@ namespace HeliosControlApplication.Tests
         }
 
         [Fact]
-        public void ThresholdIndexBelowOneIsRefusedButNamesAreRead()
+        public void ThresholdNamesFollowTheIndexAndAnIndexBelowOneIsRefused()
         {
-            using (var line = new ScriptedLine(c => "*0 LOW HIGH\r"))
+            string reply = "*2 1 2 3\r";
+            using (var line = new ScriptedLine(c => reply))
             {
                 string[] names;
                 int current;
+                Assert.True(new General(null).ReadThresholds(out names, out current));
+                Assert.Equal(2, current);
+                Assert.Equal(new[] { "1", "2", "3" }, names);
+                reply = "*0 LOW HIGH\r";
                 Assert.False(new General(null).ReadThresholds(out names, out current));
                 Assert.Equal(0, current);
                 Assert.Equal(new[] { "LOW", "HIGH" }, names);
