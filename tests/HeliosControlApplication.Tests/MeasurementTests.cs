@@ -108,13 +108,8 @@ namespace HeliosControlApplication.Tests
             // 1.25 s arrives on the third 500 ms tick, the last one before the timeout.
             using (var app = new App(o => o.CoverTime = 1.25))
             {
-                Label label = app.Get<Label>("CoverStateLabel");
                 app.Click("CoverControlButton");
-                bool sawError = false;
-                app.Until(() => { sawError |= label.Text == "ERROR!"; return app.Get<Button>("CoverControlButton").Enabled; }, 4, "end of move");
-                Assert.False(sawError);
-                Assert.Equal("OPEN", label.Text);
-                Assert.Equal(Control.DefaultForeColor, label.ForeColor);
+                MoveEndsOpenWithoutError(app);
             }
             using (var app = new App(o => o.CoverTime = 10))
             {
@@ -130,19 +125,25 @@ namespace HeliosControlApplication.Tests
         {
             using (var app = new App(o => o.CoverTime = 0.1))
             {
-                Label label = app.Get<Label>("CoverStateLabel");
                 app.Click("CoverControlButton");
                 // No message loop runs until the once-a-second poll has read the arrived cover, so
                 // the motion tick cannot see the arrival first.
                 Thread.Sleep(300);
                 typeof(DeviceControlForm).GetField("lastTime", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(app.Form, DateTime.MinValue);
                 app.Click("StartButton");
-                bool sawError = false;
-                app.Until(() => { sawError |= label.Text == "ERROR!"; return app.Get<Button>("CoverControlButton").Enabled; }, 4, "end of move");
-                Assert.False(sawError);
-                Assert.Equal("OPEN", label.Text);
-                Assert.Equal(Control.DefaultForeColor, label.ForeColor);
+                MoveEndsOpenWithoutError(app);
             }
+        }
+
+        /// <summary>Waits for the cover move to end: OPEN in the default colour, with no ERROR! on the way.</summary>
+        static void MoveEndsOpenWithoutError(App app)
+        {
+            Label label = app.Get<Label>("CoverStateLabel");
+            bool sawError = false;
+            app.Until(() => { sawError |= label.Text == "ERROR!"; return app.Get<Button>("CoverControlButton").Enabled; }, 4, "end of move");
+            Assert.False(sawError);
+            Assert.Equal("OPEN", label.Text);
+            Assert.Equal(Control.DefaultForeColor, label.ForeColor);
         }
     }
 }
