@@ -7,7 +7,7 @@ namespace HeliosControlApplication
     {
 
 
-        public AboutForm(string  devName, string mac_addr)
+        public AboutForm(string  devName, string manufacturer)
         {
             
             InitializeComponent();
@@ -15,7 +15,7 @@ namespace HeliosControlApplication
             // Versions are shown with two decimals, for example 1.5 is shown as "1.50".
             PC_ApplVerLabel.Text = LocalDefines.ApplicationVer.ToString("0.00");
             devNameLabel.Text = devName;
-            MAC_addressLabel.Text = mac_addr;
+            MAC_addressLabel.Text = manufacturer;
             
             ApplicationNameLabel.Text = LocalDefines.ApplicationName;
             CompanyNameLabel.Text = LocalDefines.CompanyName;

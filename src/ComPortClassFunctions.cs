@@ -99,21 +99,21 @@ namespace HeliosControlApplication
         public List<DeviceDef> SearchDevicesInComPortsProcedure()
         {
             string[] ComNames = PresentComPortNames();
-            List<DeviceDef> names = new List<DeviceDef>();
+            List<DeviceDef> devices = new List<DeviceDef>();
             for (int i = 0; i < ComNames.Length; i++)
             {
-                DeviceDef temp = new DeviceDef();
-                int Temp;
-                OpenComPortAndConnections(ComNames[i], out Temp, out temp.DevName, out temp.SerialN, out temp.FirmwareVer);
-                if (Temp != 0)
+                DeviceDef device = new DeviceDef();
+                int baudRate;
+                OpenComPortAndConnections(ComNames[i], out baudRate, out device.DevName, out device.SerialN, out device.FirmwareVer);
+                if (baudRate != 0)
                 {
-                    temp.BaudRate = Temp;
-                    temp.PortName = ComNames[i];
-                    names.Add(temp);
+                    device.BaudRate = baudRate;
+                    device.PortName = ComNames[i];
+                    devices.Add(device);
                     break;
                 }
             }
-            return names;
+            return devices;
         }
 
         public bool SearchAndStartConnection(out General.DeviceProperties DP)
@@ -123,21 +123,21 @@ namespace HeliosControlApplication
             DP.FWver = 0;
             DP.FirstRangeIndex = 0;
             DP.SupporProMode = false;
-            List<DeviceDef> names = LocalDefines.ComPortClass.SearchDevicesInComPortsProcedure();
-            if (names.Count == 0)
+            List<DeviceDef> devices = LocalDefines.ComPortClass.SearchDevicesInComPortsProcedure();
+            if (devices.Count == 0)
             {
                 General.WindowMessFomAppl("Cannot find device", "Search");
                 return false;
             }
-            DP.Name = names[0].DevName;
-            DP.SerialNumber = names[0].SerialN;
-            DP.FWver = names[0].FirmwareVer;
+            DP.Name = devices[0].DevName;
+            DP.SerialNumber = devices[0].SerialN;
+            DP.FWver = devices[0].FirmwareVer;
             // The error message is suppressed here because the search already showed any problems.
-            if (LocalDefines.ComPortClass.ComPortEnable(names[0].PortName, names[0].BaudRate, true, false))
+            if (LocalDefines.ComPortClass.ComPortEnable(devices[0].PortName, devices[0].BaudRate, true, false))
             {
                 // The log folder is named after LocalDefines.DeviceProp.SerialNumber, not the
                 // serial number just read into DP. Up to 10 earlier logs are rotated.
-                General.CreateFilesAndBackup("RS232-" + Path.GetFileName(names[0].PortName), LocalDefines.DeviceProp.SerialNumber.ToString(), "log", General.FileStoreFolder.Special, out ComunicationLogFile, 10);
+                General.CreateFilesAndBackup("RS232-" + Path.GetFileName(devices[0].PortName), LocalDefines.DeviceProp.SerialNumber.ToString(), "log", General.FileStoreFolder.Special, out ComunicationLogFile, 10);
                 return true;
             }
             return false;
@@ -197,32 +197,32 @@ namespace HeliosControlApplication
                             {
                                 FWver = 0;
                             }
-                            string ss;
+                            string identityCommand;
                             if (DM == General.DeviceMode.APPLICATION)
                             {
-                                ss = "HI";
+                                identityCommand = "HI";
                             }
                             else if (DM == General.DeviceMode.BOOT)
                             {
-                                ss = "II";
+                                identityCommand = "II";
                             }
                             else
                             {
                                 port.Close();
                                 break;
                             }
-                            if (SendCommandComPort(ss, "*", out Respond))
+                            if (SendCommandComPort(identityCommand, "*", out Respond))
                             {
                                 // Empty entries from repeated spaces are removed. After that,
                                 // entry 1 is the serial number and entry 2 is the device type. Too
                                 // few entries throw, and the exception is reported by the catch
                                 // below.
-                                List<string> ders = Respond.Substring(2).Split(' ').ToList();
+                                List<string> fields = Respond.Substring(2).Split(' ').ToList();
                                 do
                                 {
-                                } while (ders.Remove(""));
-                                string devicetype = ders[2];
-                                string sn = ders[1];
+                                } while (fields.Remove(""));
+                                string devicetype = fields[2];
+                                string sn = fields[1];
                                 try
                                 {
                                     SerialN = Convert.ToUInt32(sn);

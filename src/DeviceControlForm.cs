@@ -578,8 +578,7 @@ namespace HeliosControlApplication
             if (GlobalF.CheckLinkConnectionStatus())
             {
                 String AnsString;
-                int answerCode;
-                GlobalF.SendCommand(CommandStringTextBox.Text, "", out AnsString, out answerCode,true);
+                GlobalF.SendCommand(CommandStringTextBox.Text, "", out AnsString, true);
                 CommandReply.Text = AnsString;
             }
         }
@@ -783,14 +782,13 @@ namespace HeliosControlApplication
             {
                 bool PrintRequestFlag1_PulsesLog = false;
                 bool PrintRequestFlag2 = false;
-                double PulseEnergy = 0;
+                double PulsePower = 0;
                 double ExposureTime = 0;
                 double InstPower = 0;
-                double PulsePower = 0;
-                double RelPulsePower = 0;
-                double RawZeroLevel = 0;
-                double RawEnergy = 0;
-                int sendRetries;
+                double PulseEnergy = 0;
+                double ProModePower = 0;
+                double RiseTime = 0;
+                double Slope = 0;
 
                 ++TimesCounter;
                 // A failed SP 1 send returns an empty label and leaves InstPower at 0, and that 0
@@ -962,7 +960,7 @@ namespace HeliosControlApplication
                                 EnergyStatusLabel.Text = answerStatus + StatusString;
                                 if (LocalDefines.DeviceProp.SupporProMode)
                                 {
-                                    if (GlobalF.SendCommand("SC 1", "*", out AnswerOfCommand, out sendRetries, false))
+                                    if (GlobalF.SendCommand("SC 1", "*", out AnswerOfCommand, false))
                                     {
                                         PulsePowerValueLabel.Enabled = true;
                                         ExposureTimeValueLabel.Enabled = true;
@@ -972,14 +970,14 @@ namespace HeliosControlApplication
                                         String[] Parameters = new String[6];
                                         Parameters = AnswerOfCommand.Substring(1).Split(' ');
 
-                                        PulsePowerValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[0], out PulseEnergy, "W");
-                                        EnergyValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[1], out PulsePower, "J");
+                                        PulsePowerValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[0], out PulsePower, "W");
+                                        EnergyValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[1], out PulseEnergy, "J");
                                         ExposureTimeValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[2], out ExposureTime, "s");
                                         if (ExposureTime <= ProModeMaxExposureTime)
                                         {
-                                            PowerProModeLabel.Text = PrepareDataFromStringToDisplay(Parameters[3], out RelPulsePower, "W");
-                                            SlopeLabel.Text = PrepareDataFromStringToDisplay(Parameters[4], out RawEnergy, "%");
-                                            RaiseTimeLabel.Text = PrepareDataFromStringToDisplay(Parameters[5], out RawZeroLevel, "s");
+                                            PowerProModeLabel.Text = PrepareDataFromStringToDisplay(Parameters[3], out ProModePower, "W");
+                                            SlopeLabel.Text = PrepareDataFromStringToDisplay(Parameters[4], out Slope, "%");
+                                            RaiseTimeLabel.Text = PrepareDataFromStringToDisplay(Parameters[5], out RiseTime, "s");
                                             //Pulse mode------------------------------------>
                                             if (LocalDefines.DeviceProp.SupporProMode)
                                                 if (PulseCaptureSt == PulseCaptureState.PULSE_MEASURMENT)
@@ -1007,7 +1005,7 @@ namespace HeliosControlApplication
                                         PrintRequestFlag1_PulsesLog = true;
                                     }
                                 }
-                                else if (GlobalF.SendCommand("SC", "*", out AnswerOfCommand, out sendRetries, false))
+                                else if (GlobalF.SendCommand("SC", "*", out AnswerOfCommand, false))
                                 {
                                     PulsePowerValueLabel.Enabled = true;
                                     ExposureTimeValueLabel.Enabled = true;
@@ -1017,8 +1015,8 @@ namespace HeliosControlApplication
                                     String[] Parameters = new String[3];
                                     Parameters = AnswerOfCommand.Substring(1).Split(' ');
 
-                                    PulsePowerValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[0], out PulseEnergy, "W");
-                                    EnergyValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[1], out PulsePower, "J");
+                                    PulsePowerValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[0], out PulsePower, "W");
+                                    EnergyValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[1], out PulseEnergy, "J");
                                     ExposureTimeValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[2], out ExposureTime, "s");
 
                                     PrintRequestFlag1_PulsesLog = true;
@@ -1034,7 +1032,7 @@ namespace HeliosControlApplication
                                     ExposureTimeValueLabel.Text = "";
                                     PulsePowerLabel.Enabled = false;
                                     ExposureTimeLabel.Enabled = false;
-                                    EnergyValueLabel.Text = PrepareDataFromCommandToDisplay("SE", out PulsePower, "J");
+                                    EnergyValueLabel.Text = PrepareDataFromCommandToDisplay("SE", out PulseEnergy, "J");
                                     PrintRequestFlag1_PulsesLog = true;
                                 }
                                 EnergySt = EnergyReadState.IDLE;
@@ -1065,9 +1063,9 @@ namespace HeliosControlApplication
                 // pro-mode values on pro devices, matching the headers built in StartApplication.
                 // These are locals, so every value is 0 unless PRINT filled it this tick.
                 String TimeStampString = DateTime.Now.Subtract(StartTime).TotalSeconds.ToString("0.000") + "," +
-                       PulseEnergy.ToString("0.0000e0") + ","+ PulsePower.ToString("0.0000e0")+"," + ExposureTime.ToString("0.0000e0")+",";
+                       PulsePower.ToString("0.0000e0") + ","+ PulseEnergy.ToString("0.0000e0")+"," + ExposureTime.ToString("0.0000e0")+",";
                 if(LocalDefines.DeviceProp.SupporProMode)
-                    TimeStampString += RelPulsePower.ToString("0.0000e0") + "," +RawEnergy.ToString("0.000")+"," +RawZeroLevel.ToString("0.000")+",";
+                    TimeStampString += ProModePower.ToString("0.0000e0") + "," +Slope.ToString("0.000")+"," +RiseTime.ToString("0.000")+",";
 
                 // Only MEASUREMENT writes. After the Stop button sets IDLE, the Start button
                 // restarts polling but not logging.
@@ -1140,8 +1138,7 @@ namespace HeliosControlApplication
             fDATA = 0;
             String AnswerOfCommand = "";
             String AnswerStr="";
-            int intervalDummy;
-            if (GlobalF.SendCommand(comm, "*", out AnswerStr, out intervalDummy, false))
+            if (GlobalF.SendCommand(comm, "*", out AnswerStr, false))
             {
                 AnswerOfCommand = PrepareDataFromStringToDisplay(AnswerStr.Substring(1), out fDATA, Unit);
             }
@@ -1274,8 +1271,7 @@ namespace HeliosControlApplication
         {
             StopMeasurement();
             ApplSt = ApplicationState.FIRMWARE_UPGRADE;
-            FirmwarUpgradeClass.UpgradeMethod UpgrMethod = FirmwarUpgradeClass.UpgradeMethod.Binary128;
-            FirmwarUpgradeClass FF = new FirmwarUpgradeClass(this, UpgrMethod);
+            new FirmwarUpgradeClass(this, FirmwarUpgradeClass.UpgradeMethod.Binary128);
         }
 
         /// <summary>
@@ -1331,8 +1327,7 @@ namespace HeliosControlApplication
             LocalDefines.DeviceProp.SupporProMode = false;
             if (LocalDefines.DeviceProp.FWver >= LocalDefines.PowerProModeSupportFWverMin)
             {
-                int retries;
-                if (GlobalF.SendCommand("PE", "*", out AnswerOfCommand, out retries,false))
+                if (GlobalF.SendCommand("PE", "*", out AnswerOfCommand, false))
                 {
                     LocalDefines.DeviceProp.SupporProMode = AnswerOfCommand.Contains("*1");
                 }
@@ -1626,15 +1621,15 @@ namespace HeliosControlApplication
         /// </summary>
         public void UpdateRanges()
         {
-            string[] RangeStrList = new string[10]; //massive for combo box items
-            int intervalDummy; //selected item index
-            if (GlobalF.ReadRanges(out RangeStrList, out intervalDummy))
+            string[] RangeStrList; //massive for combo box items
+            int currentIndex; //selected item index
+            if (GlobalF.ReadRanges(out RangeStrList, out currentIndex))
             {
                 RangeGroupBox.Visible = true;
                 RangeChoiceComboBox.SelectedIndexChanged -= new System.EventHandler(RangeChoiceComboBox_SelectedIndexChanged);
                 RangeChoiceComboBox.Items.Clear();
                 RangeChoiceComboBox.Items.AddRange(RangeStrList);
-                RangeChoiceComboBox.SelectedIndex = intervalDummy;
+                RangeChoiceComboBox.SelectedIndex = currentIndex;
                 RangeChoiceComboBox.SelectedIndexChanged += new System.EventHandler(RangeChoiceComboBox_SelectedIndexChanged);
             }
         }
@@ -1643,15 +1638,15 @@ namespace HeliosControlApplication
         /// </summary>
         public void UpdateThresholds()
         {
-            string[] StrList = new string[10]; //massive for combo box items
-            int intervalDummy; //selected item number
-            if (GlobalF.ReadThresholds(out StrList, out intervalDummy))
+            string[] StrList; //massive for combo box items
+            int currentNumber; //selected item number
+            if (GlobalF.ReadThresholds(out StrList, out currentNumber))
             {
                 ThresholdGroupBox.Visible = true;
                 ThresholdChoiceComboBox.SelectedIndexChanged -= new System.EventHandler(ThresholdChoiceComboBox_SelectedIndexChanged);
                 ThresholdChoiceComboBox.Items.Clear();
                 ThresholdChoiceComboBox.Items.AddRange(StrList);
-                ThresholdChoiceComboBox.SelectedIndex = intervalDummy - 1;
+                ThresholdChoiceComboBox.SelectedIndex = currentNumber - 1;
                 ThresholdChoiceComboBox.SelectedIndexChanged += new System.EventHandler(ThresholdChoiceComboBox_SelectedIndexChanged);
             }
         }
@@ -1661,15 +1656,15 @@ namespace HeliosControlApplication
         /// </summary>
         public void UpdateWavelength()
         {
-            string[] StrList = new string[10]; //massive for combo box items
-            int intervalDummy; //selected item number
-            if (GlobalF.ReadWavelengths(out StrList, out intervalDummy))
+            string[] StrList; //massive for combo box items
+            int currentNumber; //selected item number
+            if (GlobalF.ReadWavelengths(out StrList, out currentNumber))
             {
                 WavelengthGroupBox.Visible = true;
                 WavelengthChoiceComboBox.SelectedIndexChanged -= new System.EventHandler(WavelengthChoiceComboBox_SelectedIndexChanged);
                 WavelengthChoiceComboBox.Items.Clear();
                 WavelengthChoiceComboBox.Items.AddRange(StrList);
-                WavelengthChoiceComboBox.SelectedIndex = intervalDummy - 1;
+                WavelengthChoiceComboBox.SelectedIndex = currentNumber - 1;
                 WavelengthChoiceComboBox.SelectedIndexChanged += new System.EventHandler(WavelengthChoiceComboBox_SelectedIndexChanged);
             }
             else
@@ -1907,9 +1902,9 @@ namespace HeliosControlApplication
         /// </summary>
         private void Pulse_LastCurveShow()
         {
-            LineItem Union = new LineItem(chart_title, chart_points, Color.Red, SymbolType.None);
+            LineItem PulseLine = new LineItem(chart_title, chart_points, Color.Red, SymbolType.None);
             LineItem ROI = new LineItem("",chart_ROIpoints,Color.Blue,SymbolType.Star);
-            PulsePowerChartOpen(Union, ROI, chart_info);
+            PulsePowerChartOpen(PulseLine, ROI, chart_info);
         }
 
         /// <summary>
@@ -1922,9 +1917,9 @@ namespace HeliosControlApplication
             // new CSV whose header block repeats the summary fields. Samples in [From, To) form
             // the marked window. Errors show 'Error!', and in every case the hold is released with
             // GR 3 at the end.
-            double BufferEnergy = 0,BufferAveragePower = 0,AverPuleParam = 0,ExposureTime = 0,RaiseTime = 0;
-            double PulseEnergy = 0, PulsePower = 0, PulseRelEnergy = 0, PulseRelPower = 0;
-            double RawZeroLevel = 0;
+            double AveragePower = 0,PulseEnergy = 0,ExposureTime = 0,ProModePower = 0,Slope = 0;
+            double RiseTime = 0, RelativePower = 0, RelativeEnergy = 0, RealToRelativeRatio = 0;
+            double ZeroLevel = 0;
             int RawLastItem_Pulse = 0;
             int RawLastItem_BeforePulse = 0;
             
@@ -1934,7 +1929,6 @@ namespace HeliosControlApplication
                 chart_points.Clear();
                 chart_ROIpoints.Clear();
                 chart_info = "";
-                int interval = 1;
                 String[] strResults = new string[12];
                 try
                 {
@@ -1944,21 +1938,21 @@ namespace HeliosControlApplication
                     {
                         //read data from device ---->
 #region Power Capture and Parameters Read   
-                        if (GlobalF.SendCommand("SC 1 2", "*",out answerfromDevice, out interval, false))
+                        if (GlobalF.SendCommand("SC 1 2", "*",out answerfromDevice, false))
                         {
                             answerfromDevice = answerfromDevice.Replace("  ", " ");
                             answerfromDevice = answerfromDevice.Replace("OVER","0");
                             strResults = answerfromDevice.Substring(1).Split(' ');
-                            BufferEnergy = Convert.ToDouble(strResults[0]);
-                            BufferAveragePower = Convert.ToDouble(strResults[1]);
-                            AverPuleParam = Convert.ToDouble(strResults[2]);
-                            ExposureTime = Convert.ToDouble(strResults[3]);
-                            RaiseTime = Convert.ToDouble(strResults[4]);
-                            PulseEnergy = Convert.ToDouble(strResults[5]);
-                            PulsePower = Convert.ToDouble(strResults[6]);
-                            PulseRelEnergy = Convert.ToDouble(strResults[7]);
-                            PulseRelPower = Convert.ToDouble(strResults[8]);
-                            RawZeroLevel = Convert.ToDouble(strResults[9]);
+                            AveragePower = Convert.ToDouble(strResults[0]);
+                            PulseEnergy = Convert.ToDouble(strResults[1]);
+                            ExposureTime = Convert.ToDouble(strResults[2]);
+                            ProModePower = Convert.ToDouble(strResults[3]);
+                            Slope = Convert.ToDouble(strResults[4]);
+                            RiseTime = Convert.ToDouble(strResults[5]);
+                            RelativePower = Convert.ToDouble(strResults[6]);
+                            RelativeEnergy = Convert.ToDouble(strResults[7]);
+                            RealToRelativeRatio = Convert.ToDouble(strResults[8]);
+                            ZeroLevel = Convert.ToDouble(strResults[9]);
                             RawLastItem_Pulse = Convert.ToInt32(strResults[10]);
                             RawLastItem_BeforePulse = Convert.ToInt32(strResults[11]);
                         }
@@ -1971,14 +1965,14 @@ namespace HeliosControlApplication
                         // second. With 10 s, dt = 0.00125 s, i.e. 800 per second.
                         double dt = ProModeMaxExposureTime / ProModeBufferSize;
                         double currentFrequancy = 1.0 / dt;
-                        String ansStr_tmp1, ansStr_tmp2;
-                        LocalDefines.ComPortClass.SendCommandLongAnsComPort("GR 7", '*', out ansStr_tmp1,out ansStr_tmp2);
+                        String samplesReply, logText;
+                        LocalDefines.ComPortClass.SendCommandLongAnsComPort("GR 7", '*', out samplesReply,out logText);
                         // Strips the framing words and carriage returns, leaving one sample per
                         // line.
-                        ansStr_tmp1 = ansStr_tmp1.Replace("start\n", "");
-                        ansStr_tmp1 = ansStr_tmp1.Replace("\n*", "");
-                        ansStr_tmp1 = ansStr_tmp1.Replace("\r", "");
-                        String[] strData = ansStr_tmp1.Split('\n');
+                        samplesReply = samplesReply.Replace("start\n", "");
+                        samplesReply = samplesReply.Replace("\n*", "");
+                        samplesReply = samplesReply.Replace("\r", "");
+                        String[] strData = samplesReply.Split('\n');
                         // ':' and '/' are replaced because Windows file names cannot contain them.
                         String strPulseDt = LastPulseStartDataTime.ToString("").Replace(':', '-').Replace('/', '-')+" "; 
                         StreamWriter curve_log_file;
@@ -2003,11 +1997,11 @@ namespace HeliosControlApplication
                   "\nPD_PulseBufLastCnt:,"+strResults[10] +
                   "\nPD_BeforePulseBufLastCnt:,"+strResults[11] :"")+"\n";
 
-                            String text_strPower = General.EngineeringFormat(ExposureTime, 0.0, 3) + "W";
-                            String text_strEnergy = General.EngineeringFormat(BufferAveragePower, 0.0, 3) + "J";
-                            String text_strTime = General.EngineeringFormat(AverPuleParam, 0.0, 3) + "s";
-                            String text_strSlope = RaiseTime.ToString("0.00") + "%";
-                            String text_strRise = General.EngineeringFormat(PulseEnergy, 0.0, 3) + "s";
+                            String text_strPower = General.EngineeringFormat(ProModePower, 0.0, 3) + "W";
+                            String text_strEnergy = General.EngineeringFormat(PulseEnergy, 0.0, 3) + "J";
+                            String text_strTime = General.EngineeringFormat(ExposureTime, 0.0, 3) + "s";
+                            String text_strSlope = Slope.ToString("0.00") + "%";
+                            String text_strRise = General.EngineeringFormat(RiseTime, 0.0, 3) + "s";
                             chart_info = "Power*: " + text_strPower + " Energy: " + text_strEnergy + " Time: " + text_strTime+ " Slope: "+ text_strSlope + " Rise: " + text_strRise;
 
                             curve_log_file.Write(FileMessage);
@@ -2057,17 +2051,17 @@ namespace HeliosControlApplication
                                 int rawData = Convert.ToInt32((String)strData[i], 10);
                                 // Fixed scale factor feeding only the test-mode millivolt column;
                                 // the power uses field 8 instead.
-                                double tmpData = rawData * 5.035477225909819E-5 * 1000.0;
-                                double currentPower = rawData * PulseRelPower;
+                                double valueMilliVolts = rawData * 5.035477225909819E-5 * 1000.0;
+                                double currentPower = rawData * RealToRelativeRatio;
                                 chart_points.Add(currentTime, currentPower);
                                 if ((i >= From) && (i < To))
                                 {//the region marked by blue markers. Last Area in graph
                                     chart_ROIpoints.Add(currentTime, currentPower);
                                 }
-                                String strTime = itemCounter.ToString("") +
+                                String sampleLine = itemCounter.ToString("") +
                                     "," + currentTime.ToString("0.00000") +
-                                    "," + (testDebugMode ? rawData.ToString("0")+"," + tmpData.ToString("0.000") + "," : "") + currentPower.ToString("0.000000E00");
-                                curve_log_file.WriteLine(strTime);
+                                    "," + (testDebugMode ? rawData.ToString("0")+"," + valueMilliVolts.ToString("0.000") + "," : "") + currentPower.ToString("0.000000E00");
+                                curve_log_file.WriteLine(sampleLine);
 
                             }
                  
@@ -2085,9 +2079,9 @@ namespace HeliosControlApplication
                 catch
                 {
                     General.WindowMessFomAppl("Error!", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                    BufferEnergy = 0; BufferAveragePower = 0; AverPuleParam = 0; ExposureTime = 0; RaiseTime = 0;
-                    PulseEnergy = 0; PulsePower = 0; PulseRelEnergy = 0; PulseRelPower = 0;
-                    RawZeroLevel = 0;RawLastItem_Pulse = 0;RawLastItem_BeforePulse = 0;
+                    AveragePower = 0; PulseEnergy = 0; ExposureTime = 0; ProModePower = 0; Slope = 0;
+                    RiseTime = 0; RelativePower = 0; RelativeEnergy = 0; RealToRelativeRatio = 0;
+                    ZeroLevel = 0;RawLastItem_Pulse = 0;RawLastItem_BeforePulse = 0;
                 }
                     
                 // Releases the hold whether or not the read succeeded, so the next capture can be

@@ -119,11 +119,11 @@ namespace HeliosControlApplication
                 int i = 0;
                 foreach (FileInfo f in fi)
                 {
-                    int bb = PatternNameBinFile.Length;
-                    int b2 = f.Name.IndexOf('.') + 1;
+                    int versionStart = PatternNameBinFile.Length;
+                    int versionEnd = f.Name.IndexOf('.') + 1;
                     try
                     {
-                        Ar_index[i++] = (double)Convert.ToDouble(f.Name.Substring(bb, b2 - bb)) / 100;
+                        Ar_index[i++] = Convert.ToDouble(f.Name.Substring(versionStart, versionEnd - versionStart)) / 100;
                     }
                     catch
                     {
@@ -166,7 +166,7 @@ namespace HeliosControlApplication
                     // the version. If the command fails or the reply cannot be parsed, the version
                     // stays 0, so any image found counts as newer.
                     DevMode = General.CheckIfSupportDevice(ret_str.Substring(1, 2));
-                    current_ver = (double)Convert.ToDouble(ret_str.Substring(3));
+                    current_ver = Convert.ToDouble(ret_str.Substring(3));
                 }
                 catch
                 {
@@ -526,27 +526,27 @@ namespace HeliosControlApplication
                             //................ Binary ..............
 
                             int one_word;
-                            byte con1, con0;
+                            byte high_byte, low_byte;
                             if (k == Commd_num_len - 1 && left != 0 && d1 >= left)
                             {
-                                con0 = 0xFF;
-                                con1 = 0xFF;
-                                one_word = (con1 << 8) + con0;
+                                low_byte = 0xFF;
+                                high_byte = 0xFF;
+                                one_word = (high_byte << 8) + low_byte;
                             }
                             else
                             {
                                 // File bytes are taken little-endian (low byte first) but sent
                                 // high byte first.
-                                con1 = Data[n + (2 * d1) + 1];
-                                con0 = Data[n + (2 * d1)];
-                                one_word = (con1 << 8) + con0;
+                                high_byte = Data[n + (2 * d1) + 1];
+                                low_byte = Data[n + (2 * d1)];
+                                one_word = (high_byte << 8) + low_byte;
                            }
 
 
                             if (upgrade_binary)
                             {
-                                CommandWrite[zz++] = (char)con1;
-                                CommandWrite[zz++] = (char)con0;
+                                CommandWrite[zz++] = (char)high_byte;
+                                CommandWrite[zz++] = (char)low_byte;
                             }
                             else //..............ASCII............
                             {
@@ -660,7 +660,7 @@ namespace HeliosControlApplication
                     int address = FlashStartAddress;
                     // Progress counts one per tick against non-empty commands only.
                     double ToDevice = CommandsStringsListForUpgrade.Count - counter_empty_commands;
-                    double percents = (double)CommandCounterForProgressBar / (ToDevice);
+                    double percents = CommandCounterForProgressBar / ToDevice;
                     OnLneMessages.Text = stop_device_message + "\nProgramming ...\n" + (100 * percents).ToString("0") +"%";
 
                     // Skipped blocks leave the device's write address behind, so the next sent

@@ -166,9 +166,9 @@ namespace HeliosControlApplication
         public bool SendCommand(string comm, string ReplyExpected, bool ReconectEnable)
         {
             string reply = "";
-            int TimeOut;
+            int Elapsed;
             // Discards the reply and the elapsed time and passes no message request.
-            return SendCommand(comm, ReplyExpected, out reply, out TimeOut, false, ReconectEnable);
+            return SendCommand(comm, ReplyExpected, out reply, out Elapsed, false, ReconectEnable);
         }
 
         /// \brief function send command and wait for answer
@@ -178,10 +178,10 @@ namespace HeliosControlApplication
         public bool SendCommand(string comm, string ReplyExpected)
         {
             string reply = "";
-            int TimeOut;
+            int Elapsed;
             // Like the overload above, but always with reconnection enabled through the
             // five-argument overload.
-            return SendCommand(comm, ReplyExpected, out reply, out TimeOut, false);
+            return SendCommand(comm, ReplyExpected, out reply, out Elapsed, false);
         }
 
         /// \brief function send command and wait for answer
@@ -191,9 +191,9 @@ namespace HeliosControlApplication
         /// \param ANS- answer
         public bool SendCommand(string comm, string ReplyExpected, out string ANS)
         {
-            int TimeOut;
+            int Elapsed;
             // Returns the reply text to the caller and drops the elapsed time.
-            return SendCommand(comm, ReplyExpected, out ANS, out TimeOut, false);
+            return SendCommand(comm, ReplyExpected, out ANS, out Elapsed, false);
         }
 
         /// \brief function send command and wait for answer
@@ -204,9 +204,9 @@ namespace HeliosControlApplication
         /// \param MessageEn- is there will be messager requesting periperia reset if no comms
         public bool SendCommand(string comm, string ReplyExpected, out string ANS, bool MessageEn)
         {
-            int TimeOut;
+            int Elapsed;
             // Passes the message flag on; the elapsed time is dropped.
-            return SendCommand(comm, ReplyExpected, out ANS, out TimeOut, MessageEn);
+            return SendCommand(comm, ReplyExpected, out ANS, out Elapsed, MessageEn);
         }
 
         /// \brief function send command and wait for answer
@@ -215,10 +215,10 @@ namespace HeliosControlApplication
         /// \param ReplyExpected - expected answer startring string
         /// \param ANS- answer
         /// \param MessageEn- is there will be messager requesting periperia reset if no comms
-        public bool SendCommand(string comm, string ReplyExpected, out string ANS, out int TimeOutUs, bool MessageEn)
+        public bool SendCommand(string comm, string ReplyExpected, out string ANS, out int ElapsedUs, bool MessageEn)
         {
            // All public overloads end up in the private SendCommand below.
-           return SendCommand(comm, ReplyExpected, out ANS, out TimeOutUs, MessageEn, true);
+           return SendCommand(comm, ReplyExpected, out ANS, out ElapsedUs, MessageEn, true);
         }
 
         /// \brief function send command and wait for answer
@@ -227,13 +227,13 @@ namespace HeliosControlApplication
         /// \param ReplyExpected - expected answer startring string
         /// \param ANS- answer
         /// \param MessageEn- is there will be messager requesting periperia reset if no comms
-        private bool SendCommand(string comm, string ReplyExpected, out string ANS, out int TimeOutUs, bool MessageEn, bool ReconectEnable)
+        private bool SendCommand(string comm, string ReplyExpected, out string ANS, out int ElapsedUs, bool MessageEn, bool ReconectEnable)
         {
             
             // Outputs are cleared first so callers always receive defined values, even when the
             // exchange fails.
             ANS = "";
-            TimeOutUs = 0;
+            ElapsedUs = 0;
             bool result = true;
             
 
@@ -243,7 +243,7 @@ namespace HeliosControlApplication
             if (LocalDefines.TypeOfConnections == ConnectionType.ComPort)
                {
                   // This initial value is always overwritten below by the measured duration.
-                  TimeOutUs = 60000;
+                  ElapsedUs = 60000;
 
                   string LogFileString = "";
                   DateTime startTime;
@@ -267,7 +267,7 @@ namespace HeliosControlApplication
 
                   // Elapsed milliseconds times 1000 gives microseconds; a 12.5 ms exchange reports
                   // 12500.
-                  TimeOutUs = (int)Convert.ToInt32(1000.0*(System.DateTime.Now.Subtract(startTime)).TotalMilliseconds);
+                  ElapsedUs = Convert.ToInt32(1000.0*(System.DateTime.Now.Subtract(startTime)).TotalMilliseconds);
                   
                }
 
@@ -663,7 +663,7 @@ namespace HeliosControlApplication
          {
              string ANS = "";
              bool isThereAutoScale = false;
-             string[] divided = new string[10];
+             string[] divided;
 
              RangeNames = null;
              isThereAutoScale = false;
@@ -721,7 +721,7 @@ namespace HeliosControlApplication
          public bool ReadWavelengths(out string[] WavelengthNames, out int currentWavelength)
          {
              string ANS = "";
-             string[] divided = new string[10];
+             string[] divided;
 
              WavelengthNames = null;
              currentWavelength = 0;
@@ -810,10 +810,9 @@ namespace HeliosControlApplication
          {
              string command_response;
              int index;
-             string[] command_arguments = new string[10];
+             string[] command_arguments;
 
              command_response = "";
-             command_arguments = new string[10];
              ThresholdsNames = null;
              currentThresholdIndex = 0;
 
