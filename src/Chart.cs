@@ -56,8 +56,7 @@ namespace HeliosControlApplication
 
             // The second line is added only when it has points; SecondaryLine must not be null,
             // and it keeps ZedGraph's default symbols.
-            bool secondaryLineBool = SecondaryLine.Points.Count > 0;
-            if (secondaryLineBool)
+            if (SecondaryLine.Points.Count > 0)
             {
                 SecondaryLine = myGraphControl.GraphPane.AddCurve(SecondaryLine.Label.Text, SecondaryLine.Points, SecondaryLine.Color);
             }

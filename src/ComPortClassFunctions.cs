@@ -18,8 +18,7 @@ namespace HeliosControlApplication
 
         public static string[] PresentComPortNames()
         {
-            string[] ComNames = System.IO.Ports.SerialPort.GetPortNames();
-            return ComNames;
+            return System.IO.Ports.SerialPort.GetPortNames();
         }
 
         public bool IsOpen()
@@ -73,10 +72,9 @@ namespace HeliosControlApplication
             }
             catch
             {
-                string s = (name + " port busy!");
                 if (EnableErrorMessage)
                 {
-                    General.WindowMessFomAppl(s, name);
+                    General.WindowMessFomAppl(name + " port busy!", name);
                 }
                 return false;
             }

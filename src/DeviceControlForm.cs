@@ -240,8 +240,7 @@ namespace HeliosControlApplication
             // The connection runs from a timer tick, so the window is shown before the port search
             // blocks.
             StartTryConnectEvent();
-            Size newSize = new Size(this.Size.Width, ProModeGroupBox.Location.Y + 50);
-            this.Size = newSize;
+            this.Size = new Size(this.Size.Width, ProModeGroupBox.Location.Y + 50);
             this.Activated += new EventHandler(ActivatedFromMinMax);
 
         }
@@ -678,14 +677,14 @@ namespace HeliosControlApplication
                     {
                         OK_flag = true;
                         classCode = tmp;
-                        ProtocolLogo_EthernetIP.Visible = false; ;
+                        ProtocolLogo_EthernetIP.Visible = false;
                         ProtocolLogo_Profinet.Visible = false;
                         ProtocolLogo_EtherCAT.Visible = false;
                         switch (tmp)
                         {
                             case 10: className = "EtherNet/IP";
                                 {
-                                    ProtocolLogo_EthernetIP.Visible = true; ;
+                                    ProtocolLogo_EthernetIP.Visible = true;
                                 
                                 }break;
                             case 21: className = "PROFINET IO";
@@ -841,8 +840,7 @@ namespace HeliosControlApplication
                                 {
                                     StatusString = "WAIT";
                                     EnergyStatusLabel.Text = answerStatus + StatusString;
-                                    AnswerOfCommand = "EF";
-                                    GlobalF.SendCommand(AnswerOfCommand, "*", out AnswerOfCommand);
+                                    GlobalF.SendCommand("EF", "*", out AnswerOfCommand);
                                     PrintRequestFlag2 = AnswerOfCommand.Contains("*1");
                                     if (PrintRequestFlag2)
                                     {
@@ -851,8 +849,7 @@ namespace HeliosControlApplication
                                     }
                                     else
                                     {
-                                        AnswerOfCommand = "ER";
-                                        GlobalF.SendCommand(AnswerOfCommand, "*", out AnswerOfCommand);
+                                        GlobalF.SendCommand("ER", "*", out AnswerOfCommand);
                                         EnergySt = AnswerOfCommand.Contains("*1") ? EnergyReadState.READY_FOR_TRIGGER : EnergyReadState.IDLE;
                                         //Pulse mode------------------------------------>
                                         if (LocalDefines.DeviceProp.SupporProMode)
@@ -884,14 +881,12 @@ namespace HeliosControlApplication
                                 //<------------------------------------  
                                 StatusString = "READY";
                                 EnergyStatusLabel.Text = answerStatus + StatusString;
-                                AnswerOfCommand = "ER";
-                                GlobalF.SendCommand(AnswerOfCommand, "*", out AnswerOfCommand);
+                                GlobalF.SendCommand("ER", "*", out AnswerOfCommand);
                                 if (AnswerOfCommand.Contains("*1"))
                                     EnergySt = EnergyReadState.READY_FOR_TRIGGER;
                                 else
                                 {
-                                    AnswerOfCommand = "ES";
-                                    GlobalF.SendCommand(AnswerOfCommand, "*", out AnswerOfCommand);
+                                    GlobalF.SendCommand("ES", "*", out AnswerOfCommand);
                                     if (AnswerOfCommand.Contains("*INT"))
                                     {
                                         EnergySt = EnergyReadState.INTEGRATION;
@@ -912,8 +907,7 @@ namespace HeliosControlApplication
                                 StatusString = "INTEGRATION";
                                 EnergyStatusLabel.Text = answerStatus + StatusString;
                                 ResetGUI_Values();
-                                AnswerOfCommand = "EF";
-                                GlobalF.SendCommand(AnswerOfCommand, "*", out AnswerOfCommand);
+                                GlobalF.SendCommand("EF", "*", out AnswerOfCommand);
                                 EnergySt = AnswerOfCommand.Contains("*0") ? EnergyReadState.INTEGRATION : EnergyReadState.CHECK_NEW_VALUE_READY;
                                 //Pulse mode------------------------------------>
                                 if (LocalDefines.DeviceProp.SupporProMode)
@@ -942,8 +936,7 @@ namespace HeliosControlApplication
                             {
                                 StatusString = "WAIT";
                                 EnergyStatusLabel.Text = answerStatus + StatusString;
-                                AnswerOfCommand = "EF";
-                                GlobalF.SendCommand(AnswerOfCommand, "*", out AnswerOfCommand);
+                                GlobalF.SendCommand("EF", "*", out AnswerOfCommand);
                                 EnergySt = AnswerOfCommand.Contains("*1") ? EnergyReadState.PRINT : EnergyReadState.IDLE;
                             }
                             break;
@@ -967,8 +960,7 @@ namespace HeliosControlApplication
                                         PulsePowerLabel.Enabled = true;
                                         ExposureTimeLabel.Enabled = true;
 
-                                        String[] Parameters = new String[6];
-                                        Parameters = AnswerOfCommand.Substring(1).Split(' ');
+                                        String[] Parameters = AnswerOfCommand.Substring(1).Split(' ');
 
                                         PulsePowerValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[0], out PulsePower, "W");
                                         EnergyValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[1], out PulseEnergy, "J");
@@ -1012,8 +1004,7 @@ namespace HeliosControlApplication
                                     PulsePowerLabel.Enabled = true;
                                     ExposureTimeLabel.Enabled = true;
 
-                                    String[] Parameters = new String[3];
-                                    Parameters = AnswerOfCommand.Substring(1).Split(' ');
+                                    String[] Parameters = AnswerOfCommand.Substring(1).Split(' ');
 
                                     PulsePowerValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[0], out PulsePower, "W");
                                     EnergyValueLabel.Text = PrepareDataFromStringToDisplay(Parameters[1], out PulseEnergy, "J");
@@ -1252,8 +1243,7 @@ namespace HeliosControlApplication
             if (DevelopmentToolGroupBox.Visible)
                 normalWindSize = DevelopmentToolGroupBox.Location.Y + DevelopmentToolGroupBox.Size.Height;
             normalWindSize += 50;
-            Size wind_size_en = new Size(Size.Width, normalWindSize);
-            Size = wind_size_en;
+            Size = new Size(Size.Width, normalWindSize);
         }
         /// <summary>
         /// Menu->Help->FirmwareUpgrade
@@ -2046,9 +2036,8 @@ namespace HeliosControlApplication
                             int i;
                             for (i = 0; i < buffer_size; i++)
                             {
-                                int itemCounter = i;
-                                double currentTime = (double)i * dt;
-                                int rawData = Convert.ToInt32((String)strData[i], 10);
+                                double currentTime = i * dt;
+                                int rawData = Convert.ToInt32(strData[i], 10);
                                 // Fixed scale factor feeding only the test-mode millivolt column;
                                 // the power uses field 8 instead.
                                 double valueMilliVolts = rawData * 5.035477225909819E-5 * 1000.0;
@@ -2058,7 +2047,7 @@ namespace HeliosControlApplication
                                 {//the region marked by blue markers. Last Area in graph
                                     chart_ROIpoints.Add(currentTime, currentPower);
                                 }
-                                String sampleLine = itemCounter.ToString("") +
+                                String sampleLine = i.ToString("") +
                                     "," + currentTime.ToString("0.00000") +
                                     "," + (testDebugMode ? rawData.ToString("0")+"," + valueMilliVolts.ToString("0.000") + "," : "") + currentPower.ToString("0.000000E00");
                                 curve_log_file.WriteLine(sampleLine);
@@ -2144,8 +2133,7 @@ namespace HeliosControlApplication
             {
                 try
                 {
-                    String[] strOut = new String[3];
-                    strOut = devAns.Substring(1).Split(' ');
+                    String[] strOut = devAns.Substring(1).Split(' ');
                     int intOut = Convert.ToInt32(strOut[0]);
                     if (intOut != 1)
                         ProModeMaxExposureTime = ProModeMaxExposureTimeOpt2;

@@ -90,8 +90,7 @@ namespace HeliosControlApplication
             // The banner is placed one third into the main window. It starts at 1x1 and AutoSize
             // grows it to fit the label.
             ProgressBarMy.Location = new Point(MainClass.Location.X + (MainClass.Size.Width / 3), MainClass.Location.Y + (MainClass.Size.Height / 3));
-            Size s = new Size(1, 1);
-            ProgressBarMy.Size = s;
+            ProgressBarMy.Size = new Size(1, 1);
             ProgressBarMy.AutoSize = true;
             ProgressBarMy.ControlBox = false;  // To hide the kontrol box
             ProgressBarMy.Show();
@@ -436,8 +435,7 @@ namespace HeliosControlApplication
                     BinaryReader br;
                     try
                     {
-                     string u_FileName = "Firmware/" + FileName;
-                        br = new BinaryReader(File.Open(u_FileName, FileMode.Open, FileAccess.Read));
+                        br = new BinaryReader(File.Open("Firmware/" + FileName, FileMode.Open, FileAccess.Read));
                     }
                     catch
                     {
@@ -590,8 +588,7 @@ namespace HeliosControlApplication
                         }
 
                         k++;
-                        String st1 = new string(CommandWrite);
-                        CommandsStringsListForUpgrade.Add(st1);
+                        CommandsStringsListForUpgrade.Add(new string(CommandWrite));
                     }
 
 

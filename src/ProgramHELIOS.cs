@@ -66,11 +66,9 @@ namespace HeliosControlApplication
         [STAThread]    
         static void Main()
         {
-            {
-                Application.EnableVisualStyles();
-                Application.SetCompatibleTextRenderingDefault(false);
-                    Application.Run(new DeviceControlForm());
-            }
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Application.Run(new DeviceControlForm());
         }
     }
 
