@@ -267,8 +267,8 @@ namespace HeliosControlApplication
 
         /// <summary>
         /// The command is framed as "$" + comm + CR. comm is passed by ref, so the caller sees the
-        /// framed text. Each char is cut to its low byte, and the 200-byte buffer means a longer
-        /// frame throws and returns Sending.
+        /// framed text. Each char is cut to its low byte, and the General.ReplayMaxLength (200) byte
+        /// buffer means a longer frame throws and returns Sending.
         /// </summary>
         public General.CommandError SendCommandComPort(ref string comm, string ReplyExpected, out string ANS, out string MessageOut)
         {
@@ -282,7 +282,7 @@ namespace HeliosControlApplication
                 try
                 {
                     arr = comm.ToCharArray();
-                    buf = new byte[200];
+                    buf = new byte[General.ReplayMaxLength];
                     int i = 0;
                     while (i < arr.Length)
                     {
