@@ -1107,18 +1107,18 @@ namespace HeliosControlApplication
             // 0.0012345 and the string '1E-3', i.e. 0.001. With no 'E', Substring(-1) throws; a
             // non-number throws too. In either case the raw text is returned padded with spaces,
             // and fDATA keeps whatever was parsed before the failure.
-            String AnswerOfCommand = "";
+            String displayText = "";
             fDATA = 0;
             try
             {
                 fDATA = Convert.ToDouble(ST);
 
-                string RngIndex = "1" + ST.Substring(ST.IndexOf('E'));
-                double RngIndexFl = Convert.ToDouble(RngIndex);
-                AnswerOfCommand = General.EngineeringFormat(fDATA, RngIndexFl, 4) + Unit;
+                string powerOfTenText = "1" + ST.Substring(ST.IndexOf('E'));
+                double powerOfTen = Convert.ToDouble(powerOfTenText);
+                displayText = General.EngineeringFormat(fDATA, powerOfTen, 4) + Unit;
             }
-            catch { AnswerOfCommand = " " + ST + " " + Unit; }
-            return AnswerOfCommand;
+            catch { displayText = " " + ST + " " + Unit; }
+            return displayText;
         }
         /// <summary>
         /// Sends a query and formats its reply with the first character dropped. A failed send
@@ -1127,13 +1127,13 @@ namespace HeliosControlApplication
         private String PrepareDataFromCommandToDisplay(String comm, out double fDATA, String Unit)
         {
             fDATA = 0;
-            String AnswerOfCommand = "";
+            String displayText = "";
             String AnswerStr="";
             if (GlobalF.SendCommand(comm, "*", out AnswerStr, false))
             {
-                AnswerOfCommand = PrepareDataFromStringToDisplay(AnswerStr.Substring(1), out fDATA, Unit);
+                displayText = PrepareDataFromStringToDisplay(AnswerStr.Substring(1), out fDATA, Unit);
             }
-            return AnswerOfCommand;
+            return displayText;
         }//---------------------------
 
         /// <summary>
@@ -1528,16 +1528,16 @@ namespace HeliosControlApplication
                     PulsePowerLabel.Enabled = true;
                     ExposureTimeLabel.Enabled = true;
                     EnergyStatusLabel.Text = "STATUS: READY";
-                    // Worked trace: Next gives 50000, so PulsePow = 5000. If integration lasted
+                    // For example, Next gives 50000, so PulseEnergy = 5000. If integration lasted
                     // 2500 ms, the timer still holds 2500, so exposure shows 2.5 s, power shows
                     // 5000 × 2.5 = 12500 and temperature 25 + 0.5 × 4.6 = 27.3 °C.
-                    double PulsePow = rndEnergy.Next(10000, 100000) / ProModeMaxExposureTimeOpt2;
-                    EnergyValueLabel.Text = General.EngineeringFormat(PulsePow, 0.0, 4) + "J";
+                    double PulseEnergy = rndEnergy.Next(10000, 100000) / ProModeMaxExposureTimeOpt2;
+                    EnergyValueLabel.Text = General.EngineeringFormat(PulseEnergy, 0.0, 4) + "J";
                     double tVal = TimerGeneral.Interval;
                     ExposureTimeValueLabel.Text = General.EngineeringFormat(tVal / 1000.0, 1.0, 3) + "s";
-                    double pVal = PulsePow * tVal / 1000.0;
+                    double pVal = PulseEnergy * tVal / 1000.0;
                     PulsePowerValueLabel.Text = General.EngineeringFormat(pVal, 0.0, 4) + "W";
-                    double rndTempVal = 25.0 + PulsePow / 10000.0 * 4.6;
+                    double rndTempVal = 25.0 + PulseEnergy / 10000.0 * 4.6;
                     TemperatureValueLabel.Text = rndTempVal.ToString("00.0") + "°C";
                     // Also resets the real energy state, so leaving demo resumes device polling
                     // from IDLE.
