@@ -670,17 +670,17 @@ namespace HeliosControlApplication
 
             if (GlobalF.SendCommand("NN", "*", out AnswerOfCommand))
             {
-                String[] stringSeparator = AnswerOfCommand.Split(' ');
-                int tmp;
-                if (stringSeparator.Length == 3)
-                    if (int.TryParse(stringSeparator[1], out tmp))
+                String[] fields = AnswerOfCommand.Split(' ');
+                int code;
+                if (fields.Length == 3)
+                    if (int.TryParse(fields[1], out code))
                     {
                         OK_flag = true;
-                        classCode = tmp;
+                        classCode = code;
                         ProtocolLogo_EthernetIP.Visible = false;
                         ProtocolLogo_Profinet.Visible = false;
                         ProtocolLogo_EtherCAT.Visible = false;
-                        switch (tmp)
+                        switch (code)
                         {
                             case 10: className = "EtherNet/IP";
                                 {
@@ -722,9 +722,9 @@ namespace HeliosControlApplication
             try
             {
                 GlobalF.SendCommand("RT", "*", out AnswerStr);
-                String[] stringSeparator = AnswerStr.Substring(1).Trim(' ').Split(' ');
-                Temp = Convert.ToDouble(stringSeparator[0]);
-                highestOperTemperature = Convert.ToDouble(stringSeparator[1]);
+                String[] fields = AnswerStr.Substring(1).Trim(' ').Split(' ');
+                Temp = Convert.ToDouble(fields[0]);
+                highestOperTemperature = Convert.ToDouble(fields[1]);
                 normalOperTemperature = highestOperTemperature - TemperatureHysteresisFactor;
                 TemperatureValueLabel.Text = Temp.ToString("00.0°C");
                 System.Drawing.Color currentTextColor = TemperatureValueLabel.ForeColor;

@@ -112,8 +112,8 @@ namespace HeliosControlApplication
             {
                 DirectoryInfo di = new DirectoryInfo("Firmware");
                 FileInfo[] fi = di.GetFiles(PatternNameBinFile + "*.bin");
-                int Ar_index_len = fi.Length;
-                double[] Ar_index = new double[Ar_index_len];
+                int versions_count = fi.Length;
+                double[] versions = new double[versions_count];
                 //................. Get version list .............
                 int i = 0;
                 foreach (FileInfo f in fi)
@@ -122,7 +122,7 @@ namespace HeliosControlApplication
                     int versionEnd = f.Name.IndexOf('.') + 1;
                     try
                     {
-                        Ar_index[i++] = Convert.ToDouble(f.Name.Substring(versionStart, versionEnd - versionStart)) / 100;
+                        versions[i++] = Convert.ToDouble(f.Name.Substring(versionStart, versionEnd - versionStart)) / 100;
                     }
                     catch
                     {
@@ -133,11 +133,11 @@ namespace HeliosControlApplication
                 }
                 //............. Get max version ..................
                 int max_index = 0;
-                for (i = 0; i < Ar_index_len; i++)
+                for (i = 0; i < versions_count; i++)
                 {
                     // The comparison is strictly greater than, so with no parsable version MaxVer
                     // stays 0 and callers treat that as "no file".
-                    if (Ar_index[i] > MaxVer) { MaxVer = Ar_index[i]; max_index = i; }
+                    if (versions[i] > MaxVer) { MaxVer = versions[i]; max_index = i; }
                 }
                 // With no matching files, fi is empty and this throws, so the catch runs with
                 // FileName "" and MaxVer 0.

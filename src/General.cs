@@ -459,29 +459,29 @@ namespace HeliosControlApplication
                // Here the decimal count comes from how far the factor sits above its prefix
                // decade: factor 1000 with a maximum of 3 gives 3-(3-3)=3 decimals, so 2500 prints
                // as 2.500k; factor 10000 gives 3-(4-3)=2, so 2500 prints as 2.50k.
-               int val1 = (int)(Math.Log10(ExponetFactor));
-               int val2 = (int)(Math.Log10(mult_factor));
+               int factorDecade = (int)(Math.Log10(ExponetFactor));
+               int prefixDecade = (int)(Math.Log10(mult_factor));
                
-               user_Decimals = MaxNumbersSymbolsAfterDot - (val1 - val2);
+               user_Decimals = MaxNumbersSymbolsAfterDot - (factorDecade - prefixDecade);
                }
 
             
-            string rezFromCase = "0";
+            string formatPattern = "0";
             // Only 0 to 4 decimals have their own pattern; any other count, including negative
             // ones, falls back to one decimal.
             switch (user_Decimals)
             {
-                case 0: { rezFromCase = "0"; break; }
-                case 1: { rezFromCase = "0.0"; break; }
-                case 2: { rezFromCase = "0.00"; break; }
-                case 3: { rezFromCase = "0.000"; break; }
-                case 4: { rezFromCase = "0.0000"; break; }
-                default: { rezFromCase = "0.0"; break; }
+                case 0: { formatPattern = "0"; break; }
+                case 1: { formatPattern = "0.0"; break; }
+                case 2: { formatPattern = "0.00"; break; }
+                case 3: { formatPattern = "0.000"; break; }
+                case 4: { formatPattern = "0.0000"; break; }
+                default: { formatPattern = "0.0"; break; }
             }
 
             // ToString uses the current culture, so the decimal separator follows the system
             // settings.
-            result = val_orig.ToString(rezFromCase);
+            result = val_orig.ToString(formatPattern);
 
             return result + postfix;
         }
@@ -624,7 +624,7 @@ namespace HeliosControlApplication
             st = st.Trim();
 
             int len_old = 1;
-            int len_org = 0;
+            int len_new = 0;
 
             // Each Replace pass only halves runs of spaces, so the loop repeats until the length
             // stops changing: five spaces become three, then two, then one. Only the space
@@ -633,8 +633,8 @@ namespace HeliosControlApplication
             {
                len_old = st.Length;
                st = st.Replace("  ", " ");
-               len_org = st.Length;
-            } while (len_org != len_old);
+               len_new = st.Length;
+            } while (len_new != len_old);
 
             return st;
         }
